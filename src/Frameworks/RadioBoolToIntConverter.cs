@@ -1,0 +1,27 @@
+using System;
+using System.Windows;
+using System.Windows.Data;
+
+namespace LensUtility.Frameworks
+{
+	/// <summary>
+	/// Checked when the bound int equals the parameter parsed as an int. ConvertBack returns the
+	/// parameter as it is, whatever the checked state.
+	/// </summary>
+	public class RadioBoolToIntConverter : IValueConverter
+	{
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {       
+            if ((int)value == int.Parse(parameter.ToString()))
+            {
+                return true;
+            }
+            return false;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            return parameter;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace LensUtility.Utilities
+{
+    class DecryptProgressChangedEventArgs : EventArgs
+    {
+        public int ProgressPercentage;
+    }
+}
