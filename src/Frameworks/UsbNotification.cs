@@ -1,8 +1,69 @@
 using System;
+using System.IO.Ports;
+using System.Linq;
 using System.Management;
 
 namespace LensUtility.Frameworks
 {
+	/// <summary>
+	/// Raises PortsChanged when a serial port appears or goes away. It watches Windows device
+	/// changes from the first subscription on, and compares the port names before and after each.
+	/// </summary>
+	public static class SerialPortService
+	{
+		private static readonly object sync = new object();
+		private static string[] serialPorts;
+		private static ManagementEventWatcher watcher;
+		private static EventHandler<PortsChangedArgs> portsChanged;
+
+		public static event EventHandler<PortsChangedArgs> PortsChanged
+		{
+			add
+			{
+				lock (sync)
+				{
+					portsChanged += value;
+					if (watcher == null)
+					{
+						serialPorts = SerialPort.GetPortNames();
+						watcher = new ManagementEventWatcher(new WqlEventQuery("SELECT * FROM Win32_DeviceChangeEvent"));
+						watcher.EventArrived += (sender, e) => CheckForChanges();
+						watcher.Start();
+					}
+				}
+			}
+			remove
+			{
+				lock (sync)
+				{
+					portsChanged -= value;
+				}
+			}
+		}
+
+		private static void CheckForChanges()
+		{
+			PortsChangedArgs args = null;
+			lock (sync)
+			{
+				var current = SerialPort.GetPortNames();
+				if (current.Except(serialPorts).Any())
+				{
+					args = new PortsChangedArgs(EventType.Insertion, current);
+				}
+				else if (serialPorts.Except(current).Any())
+				{
+					args = new PortsChangedArgs(EventType.Removal, current);
+				}
+				serialPorts = current;
+			}
+			if (args != null)
+			{
+				portsChanged?.Invoke(null, args);
+			}
+		}
+	}
+
 	#region EventArgs-class
 
 	/// <summary>

@@ -34,7 +34,7 @@ namespace LensUtility.Models
         }
 
         // FWダウンロード
-        public async void FirmwareUpdate(UpdateMode mode, string url, string decryptionKey)
+        public async void FirmwareUpdate(UpdateMode mode, string url = null, string decryptionKey = null)
         {
             this.State = UpdateState.Start;
             this.DownloadProgress = 0;
@@ -266,7 +266,7 @@ namespace LensUtility.Models
             {
                 while (true)
                 {
-                    LensClient.GetLensData(DataType.E2P, 0, (result_eeprom, eeprom) =>
+                    LensClient.GetLensData(DataType.EEPROM, 0, (result_eeprom, eeprom) =>
                     {
                         Application.Current.Dispatcher.Invoke(new Action(() =>
                         {

@@ -132,7 +132,7 @@ namespace LensUtility.Models
         {
             var detail = "";
             switch(func) {
-                case AdjustFunc.AF_CUSTOMIZE:
+                case AdjustFunc.ADJUST_PINTO:
                     detail = Resources.HelpURL_AFCustomize;
                     break;
 

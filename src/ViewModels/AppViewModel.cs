@@ -36,6 +36,10 @@ namespace LensUtility.ViewModels
         public static AppViewModel Current = new AppViewModel();
         public LensSettingViewModel LensSetting { get; private set; }
         public BasicInfoViewModel BasicInfo { get; private set; }
+        /// <summary>
+        /// The ROM image last given to BasicInfo; its change makes the settings view models reload.
+        /// </summary>
+        public byte[] ROM { get; private set; }
 
         public MessageViewModel Message { get; private set; }
 
@@ -346,7 +350,7 @@ namespace LensUtility.ViewModels
             MainUpdateCommand = CreateCommand((v) =>
             {
                 ShowMenu = false;
-                FirmUpdate.FirmwareUpdate(UpdateMode.MAIN);
+                FirmUpdate.FirmwareUpdate(UpdateMode.MAIN, BasicInfo.FirmwareFilePath, BasicInfo.FirmwareDescriptionKey);
             }, (v) => true);
             BootUpdateCommand = CreateCommand((v) =>
             {
@@ -458,7 +462,7 @@ namespace LensUtility.ViewModels
 
         private void SerialPortService_PortsChanged(object sender, PortsChangedArgs e) {
             // Only removals matter. An arrival cannot take away the port in use.
-            if (e.EventType == EventType.Arrival) return;
+            if (e.EventType == EventType.Insertion) return;
 
             // 接続中のポート名が紐付けられたポート一覧に存在しなければ接続切れと判断
             bool port_exist = false;
@@ -729,7 +733,7 @@ namespace LensUtility.ViewModels
             {
                 return false;
             }
-            BasicInfo.SetData(rom);
+            BasicInfo.SetData(ROM = rom);
             RaisePropertyChanged(nameof(ROM));
             LensSetting.SetData(eeprom);
             return true;
@@ -880,7 +884,7 @@ namespace LensUtility.ViewModels
                 {
                     // BasicInfo is updated from the ROM before the EEPROM is read. If the EEPROM
                     // read fails, BasicInfo still holds the new lens's ROM.
-                    BasicInfo.SetData(rom.Skip(5).ToArray());
+                    BasicInfo.SetData(ROM = rom.Skip(5).ToArray());
                     RaisePropertyChanged(nameof(ROM));
                     byte[] eeprom = new byte[0];
                     AutoResetEvent sync = new AutoResetEvent(false);

@@ -1711,6 +1711,23 @@ namespace LensUtility.ViewModels
             }
         }
 
+        private static BitmapSource convertBitmapSource(Bitmap bitmap)
+        {
+            using (var stream = new System.IO.MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                stream.Position = 0;
+                var source = new BitmapImage();
+                source.BeginInit();
+                // OnLoad reads the whole stream now, so it can be closed on return.
+                source.CacheOption = BitmapCacheOption.OnLoad;
+                source.StreamSource = stream;
+                source.EndInit();
+                source.Freeze();
+                return source;
+            }
+        }
+
         #endregion
     }
 

@@ -114,7 +114,7 @@ namespace LensUtility.ViewModels
                 {
                     switch (adjustFunc)
                     {
-                        case AdjustFunc.AF_CORRECTION:
+                        case AdjustFunc.ADJUST_PINTO:
                             // The body starts with the lens-specific AF explanation and type name,
                             // followed by a blank line and the common correction description.
                             AppViewModel.Current.Message.Tooltip(Resources.Adjustment_AfRevision, AppViewModel.Current.BasicInfo.AFExplanationAndAFTypeName + Environment.NewLine + Environment.NewLine + Resources.Adjustment_AfRevisionDescription, () => AppViewModel.Current.Message.Close());
@@ -270,7 +270,7 @@ namespace LensUtility.ViewModels
                 {
                     switch (adjustFunc)
                     {
-                        case AdjustFunc.AF_CORRECTION:
+                        case AdjustFunc.ADJUST_PINTO:
                             label = Resources.Adjustment_AfRevision;
                             break;
                     }
@@ -322,7 +322,7 @@ namespace LensUtility.ViewModels
                 {
                     switch (adjustFunc)
                     {
-                        case AdjustFunc.AF_CORRECTION:
+                        case AdjustFunc.ADJUST_PINTO:
                             ret = BasicInfoViewModel.Current.isSupport_SettingAdjustmentPinto();
                             break;
                     }

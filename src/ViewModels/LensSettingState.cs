@@ -28,6 +28,7 @@ namespace LensUtility.ViewModels
 
     internal enum TooltipType
     {
+        None,
         Message,
         TitleMessage,
         ButtonFunction
@@ -93,7 +94,8 @@ namespace LensUtility.ViewModels
     internal enum ConnectMode
     { 
         Customize,
-        FirmwareUpdate
+        FirmwareUpdate,
+        Standard
     }
 
     internal enum MessageType

@@ -419,7 +419,7 @@ namespace LensUtility.ViewModels
         public bool DirectionFollowCamera
         {
             get { return (Model.Ring.Direction == RingDirection.FollowCamera); }
-            set { this.Direction = value ? RingDirection.FollowCamera : RingDirection.Normal; }
+            set { this.Direction = value ? RingDirection.FollowCamera : RingDirection.Forward; }
         }
         #endregion
 
