@@ -4,8 +4,7 @@ using System.Collections.ObjectModel;
 namespace LensUtility.Models
 {
     /// <summary>
-    /// List of functions the lens switch can be set to; Load currently only queries support and
-    /// never adds items.
+    /// List of functions the lens switch can be set to, one item for each code the lens supports.
     /// </summary>
     class SwitchFunctionListModel : ObservableCollection<SwitchItemModel>
     {
@@ -15,9 +14,13 @@ namespace LensUtility.Models
             Clear();
 
             int value = 0;
-            // Codes 0 to 4 are queried in order; results are discarded, so the list stays empty
-            // after Load.
-            AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value);
+            // Codes 0 to 4 are queried in order; codes 2 and 3 have no switch function.
+            if (AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value))
+                Add(new SwitchItemModel((SwitchFunc)value, Properties.Resources.ButtonSelect_AFLimitRange, Properties.Resources.CustomSetting_SwitchAfLimitDescription));
+
+            value++;
+            if (AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value))
+                Add(new SwitchItemModel((SwitchFunc)value, Properties.Resources.CustomSetting_SwitchAfLimitMF, Properties.Resources.CustomSetting_SwitchAfLimitMFDescription));
 
             value++;
             AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value);
@@ -26,10 +29,8 @@ namespace LensUtility.Models
             AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value);
 
             value++;
-            AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value);
-
-            value++;
-            AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value);
+            if (AppViewModel.Current.BasicInfo.isSupport_CustomSwitchFunction(value))
+                Add(new SwitchItemModel((SwitchFunc)value, Properties.Resources.CustomSetting_SwitchMultiSelect, Properties.Resources.CustomSetting_SwitchMultiSelectDescription));
 
             value++;
         }

@@ -861,6 +861,36 @@ namespace LensUtility.Properties {
             }
         }
         
+        public static string CustomSetting_SwitchAfLimitDescription {
+            get {
+                return ResourceManager.GetString("CustomSetting_SwitchAfLimitDescription", resourceCulture);
+            }
+        }
+        
+        public static string CustomSetting_SwitchAfLimitMF {
+            get {
+                return ResourceManager.GetString("CustomSetting_SwitchAfLimitMF", resourceCulture);
+            }
+        }
+        
+        public static string CustomSetting_SwitchAfLimitMFDescription {
+            get {
+                return ResourceManager.GetString("CustomSetting_SwitchAfLimitMFDescription", resourceCulture);
+            }
+        }
+        
+        public static string CustomSetting_SwitchMultiSelect {
+            get {
+                return ResourceManager.GetString("CustomSetting_SwitchMultiSelect", resourceCulture);
+            }
+        }
+        
+        public static string CustomSetting_SwitchMultiSelectDescription {
+            get {
+                return ResourceManager.GetString("CustomSetting_SwitchMultiSelectDescription", resourceCulture);
+            }
+        }
+        
         public static string Firmware_CameraConnectFirmupErrorMessage {
             get {
                 return ResourceManager.GetString("Firmware_CameraConnectFirmupErrorMessage", resourceCulture);

@@ -323,6 +323,7 @@ namespace LensUtility.ViewModels
                     Title = Properties.Resources.Common_Custom3;
                     break;
             }
+            RaisePropertyChanged( "CurrentButton" );
 
             // Always opens on the function list page.
             pageIndex = 0;

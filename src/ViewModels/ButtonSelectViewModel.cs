@@ -1042,6 +1042,11 @@ namespace LensUtility.ViewModels
             }
         }
 
+        /// <summary>
+        /// The highest speed step the lens offers; steps run from 0.
+        /// </summary>
+        public int SpeedMaximum => AppViewModel.Current.BasicInfo.FocusSpeedMax - 1;
+
         public string SpeedLabel
         {
             get
