@@ -1551,6 +1551,24 @@ namespace LensUtility.Properties {
             }
         }
         
+        public static string RingSetting_RingFunction {
+            get {
+                return ResourceManager.GetString("RingSetting_RingFunction", resourceCulture);
+            }
+        }
+        
+        public static string RingSetting_RingFunctionFocus {
+            get {
+                return ResourceManager.GetString("RingSetting_RingFunctionFocus", resourceCulture);
+            }
+        }
+        
+        public static string RingSetting_RingFunctionIris {
+            get {
+                return ResourceManager.GetString("RingSetting_RingFunctionIris", resourceCulture);
+            }
+        }
+        
         public static string RingSetting_RingResponse {
             get {
                 return ResourceManager.GetString("RingSetting_RingResponse", resourceCulture);

@@ -413,8 +413,8 @@ namespace LensUtility.ViewModels
         }
 
         /// <summary>
-        /// This checkbox view covers only FollowCamera and Normal. Unchecking it always writes
-        /// Normal, even if the lens previously held some other direction.
+        /// This checkbox view covers only FollowCamera and Forward. Unchecking it always writes
+        /// Forward, even if the lens previously held some other direction.
         /// </summary>
         public bool DirectionFollowCamera
         {
