@@ -1045,7 +1045,7 @@ namespace LensUtility.ViewModels
         /// <summary>
         /// The highest speed step the lens offers; steps run from 0.
         /// </summary>
-        public int SpeedMaximum => AppViewModel.Current.BasicInfo.FocusSpeedMax - 1;
+        public int SpeedMaximum => BasicInfo.FocusSpeedMax - 1;
 
         public string SpeedLabel
         {
