@@ -136,8 +136,7 @@ namespace LensUtility.ViewModels
         public MountType MountType { get; private set; }
 
         /// <summary>
-        /// Any mount without a case here, FujiX included when the ROM never sets it, gives an empty
-        /// string.
+        /// Any mount without a case here gives an empty string.
         /// </summary>
         public string AFTypeName
         {
@@ -390,7 +389,9 @@ namespace LensUtility.ViewModels
                 case 0: MountType = MountType.SonyE; break;
                 case 1: MountType = MountType.CanonRF; break;
                 case 2: MountType = MountType.NikonZ; break;
+                case 3: MountType = MountType.FujiX; break;
             }
+            RaisePropertyChanged("AFTypeName");
             ButtonFunctionListModel.MountType = MountType;
             // ファームバージョン
             MajorVersion = this.rom[25];

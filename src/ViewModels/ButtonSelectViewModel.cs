@@ -518,6 +518,8 @@ namespace LensUtility.ViewModels
 
             // speed
             RaisePropertyChanged("Speed");
+            RaisePropertyChanged("SpeedLabel");
+            RaisePropertyChanged("SpeedMaximum");
             // Notifies one IsSelectSpeedN and SpeedNVisibility for each speed step the lens
             // reports, from 0 to FocusSpeedMax - 1.
             for (int i = 0; i < AppViewModel.Current.BasicInfo.FocusSpeedMax; ++i)

@@ -146,9 +146,8 @@ namespace LensUtility.ViewModels
                      url = ServerModel.AdjustmentDetail(adjustFunc);
                  }
                  
-                 // With no matching type, url stays empty and Process.Start receives an empty
-                 // string, which throws; the three typed constructors always set a matching type,
-                 // so only the parameterless constructor reaches this path.
+                 // An entry with no help address, or no matching type, opens nothing.
+                 if (url == null || url == "") return;
                  Process.Start(url);
              }, (v) =>
              {

@@ -180,11 +180,10 @@ namespace LensUtility.ViewModels
             get { return selectedSwitchFunction; }
             set
             {
-                // A null value only clears the selection locally. It does not contact the lens or
-                // raise any notification.
+                // A null value, as the list sends while Update refills it, leaves the selection as
+                // it is. It does not contact the lens or raise any notification.
                 if (value == null)
                 {
-                    selectedSwitchFunction = null;
                     return;
                 }
 
