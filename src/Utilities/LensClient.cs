@@ -239,7 +239,7 @@ namespace LensUtility.Utilities
                 }
 
                 //送信要求
-                serial.ReqGetLensData(type, 0, offset, 1);
+                serial.ReqGetLensData(type, block, offset, 1);
 
                 //レスポンスを待つ
                 if (serial.ReceiveResponse(timeout_ms, out recv_data) == false)
@@ -502,6 +502,8 @@ namespace LensUtility.Utilities
             }
             else
             {
+                if (serial == null) Connect();
+
                 //ブートモードに移行
                 serial.SetFirmUpdateMode(true);
 

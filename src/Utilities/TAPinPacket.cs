@@ -105,13 +105,13 @@ namespace LensUtility.Utilities
                 {
                     dataLength = strage[startIndex + 4] | (strage[startIndex + 5] << 8);
                     // Example: length 6 gives endIndex 6+7+3-2 = 14, the index of the end byte for
-                    // a frame starting at 0.
-                    endIndex = dataLength + headLength + footLength - 2;
+                    // a frame starting at 0; a later start moves it by the same amount.
+                    endIndex = startIndex + dataLength + headLength + footLength - 2;
                 }
 
                 if (strage.Length > endIndex && endIndex != 0)
                 {
-                    byte[] body = new byte[dataLength + headLength - 1 + startIndex];
+                    byte[] body = new byte[dataLength + headLength - 1];
                     Array.Copy(strage, startIndex, body, 0, dataLength + headLength - 1);
                     byte[] crc = Crc.calcCrc(body);
 

@@ -58,8 +58,8 @@ namespace LensUtility.Utilities
             byte[] crc = Crc.calcCrc(firm);
 
             blkNum++;
-            // Numbers go up to 254 and then wrap to 0, since the modulus is 255.
-            byte number = (byte)(blkNum % 255);
+            // Numbers go up to 255 and then wrap to 0, since the modulus is 256.
+            byte number = (byte)(blkNum % 256);
 
             message[0] = stx;
             message[1] = number;

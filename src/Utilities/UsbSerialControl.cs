@@ -97,12 +97,12 @@ namespace LensUtility.Utilities
                     // The dot in the pattern matches any separator between the VID and PID parts.
                     var regex = new Regex(string.Format("VID_{0}.PID_{1}", vid, pid), RegexOptions.IgnoreCase);
 
-                    RegistryKey enumKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
+                    using RegistryKey enumKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\Enum");
                     foreach (string busName in enumKey.GetSubKeyNames())
                     {
                         try
                         {
-                            RegistryKey busKey = enumKey.OpenSubKey(busName);
+                            using RegistryKey busKey = enumKey.OpenSubKey(busName);
                             foreach (string deviceName in busKey.GetSubKeyNames())
                             {
                                 if (regex.Match(deviceName).Success)
@@ -130,12 +130,13 @@ namespace LensUtility.Utilities
         {
             try
             {
-                RegistryKey deviceKey = rk3.OpenSubKey(s3);
+                using RegistryKey deviceKey = rk3.OpenSubKey(s3);
                 foreach (string instanceName in deviceKey.GetSubKeyNames())
                 {
                     try
                     {
-                        RegistryKey paramKey = deviceKey.OpenSubKey(instanceName).OpenSubKey("Device Parameters");
+                        using RegistryKey instanceKey = deviceKey.OpenSubKey(instanceName);
+                        using RegistryKey paramKey = instanceKey.OpenSubKey("Device Parameters");
                         if (paramKey != null)
                         {
                             ports.Add(new DeviceInfo((string)paramKey.GetValue("PortName"), venderId, productId));
@@ -452,6 +453,8 @@ namespace LensUtility.Utilities
                         {
                             pending = pending.Concat(buffer).ToArray();
                             result = analyzeReceiveData(pending);
+                            // The receive stream now holds these bytes, or they were consumed.
+                            pending = null;
                         }
                         else
                         {

@@ -46,6 +46,8 @@ namespace LensUtility.Tests
             var good = Answer(FeatureNum.GetLensData, 0x00, 0xAA, 0xBB);
             Assert.Equal(Results.OK, host.chkRcvData(good));
             Assert.Equal(new byte[] { 0x00, 0xAA, 0xBB }, host.getResponseBody(good));
+            // Bytes left before the start byte do not change the verdict.
+            Assert.Equal(Results.OK, host.chkRcvData(new byte[] { 0x00, 0x55 }.Concat(good).ToArray()));
 
             var badCrc = (byte[])good.Clone();
             badCrc[10] ^= 0xFF;

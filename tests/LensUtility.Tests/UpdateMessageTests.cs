@@ -20,14 +20,14 @@ namespace LensUtility.Tests
         }
 
         [Fact]
-        public void BlockNumbersWrapAfter254()
+        public void BlockNumbersWrapAfter255()
         {
             var message = new UpdateMessage();
             byte[] block = null;
-            for (int i = 1; i <= 255; i++)
+            for (int i = 1; i <= 256; i++)
             {
                 block = message.setFirmData(new byte[1024]);
-                if (i == 254) Assert.Equal(new byte[] { 254, 0x01 }, block.Skip(1).Take(2));
+                if (i == 255) Assert.Equal(new byte[] { 255, 0x00 }, block.Skip(1).Take(2));
             }
             Assert.Equal(new byte[] { 0x00, 0xFF }, block.Skip(1).Take(2));
         }
