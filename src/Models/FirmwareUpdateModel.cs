@@ -71,9 +71,16 @@ namespace LensUtility.Models
 
                             bool result = false;
 
-                            using (FileStream stream = new FileStream(file, FileMode.Open))
+                            try
                             {
-                                result = Update(stream, mode, device, area, totalSize);
+                                using (FileStream stream = new FileStream(file, FileMode.Open))
+                                {
+                                    result = Update(stream, mode, device, area, totalSize);
+                                }
+                            }
+                            catch (Exception)
+                            {
+                                result = false;
                             }
 
                             if (result)
@@ -167,8 +174,9 @@ namespace LensUtility.Models
                             }
                             
                         }
-                        catch (WebException)
+                        catch (WebException we)
                         {
+                            response = we.Response as HttpWebResponse;
                             firmupEnd(UpdateState.NetworkError);
                         }
                         catch (TimeoutException)
@@ -208,7 +216,7 @@ namespace LensUtility.Models
                         do
                         {
                             byte[] send = new byte[BLOCK_SIZE];
-                            int size;
+                            int size = BLOCK_SIZE;
                             if (i != 0)
                             {
                                 size = reader.Read(send, 0, BLOCK_SIZE);
@@ -221,7 +229,7 @@ namespace LensUtility.Models
                              {
                                  if (resultSend)
                                  {
-                                     sendedSize += BLOCK_SIZE;
+                                     sendedSize += size;
                                      Application.Current.Dispatcher.Invoke(() =>
                                      {
                                          DownloadProgress = (sendedSize * 100) / totalSize;
@@ -235,6 +243,7 @@ namespace LensUtility.Models
                              });
                             ack.WaitOne();
                         } while (!error);
+                        ack.Dispose();
 
                         if(!error)
                         {

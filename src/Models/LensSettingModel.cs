@@ -231,7 +231,7 @@ namespace LensUtility.Models
                                          out byte sec1, out byte sec0)
         {
             uint val = BitConverter.ToUInt16(e2p, startindex);
-            if (val / 100 > 9.9)
+            if (val / 10 > 9.9)
             {
                 sec1 = 9;
                 sec0 = 9;

@@ -31,6 +31,10 @@ namespace LensUtility.Models
                     {
 
                     }
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is IndexOutOfRangeException)
+                    {
+
+                    }
                 });
 
             return ret;

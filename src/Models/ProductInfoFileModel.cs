@@ -195,6 +195,7 @@ namespace LensUtility.Models
             }
             catch (WebException we)
             {
+                res = we.Response as HttpWebResponse;
                 // http 404 は台帳にのっていないレンズを参照しているとおもわれる
                 if (we.Response != null && ((HttpWebResponse)we.Response).StatusCode == HttpStatusCode.NotFound)
                 {
@@ -215,8 +216,7 @@ namespace LensUtility.Models
             }
             finally
             {
-                // res stays null when GetResponse throws. An error response is reached through the
-                // exception instead.
+                // When GetResponse throws, res is the error response from the exception, or null.
                 if (res != null)
                 {
                     res.Close();

@@ -88,6 +88,7 @@ namespace LensUtility.Models
             }
             catch (System.Net.WebException ex)
             {
+                result = ex.Response as HttpWebResponse;
                 // A 404 counts as success, meaning no version is published, and Version stays
                 // NoVersion.
                 if ((ex.Response != null) && (((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotFound))
