@@ -18,8 +18,8 @@ namespace LensUtility
         /// </summary>
         private bool maximized;
         /// <summary>
-        /// Bounds saved by MaxWindow_Click and put back by RestoreWindow_Click; they stay 0 until
-        /// the window has been maximised once.
+        /// Bounds saved by MaxWindow_Click and put back by RestoreWindow_Click after a maximise by
+        /// the button; they stay 0 until the window has been maximised that way once.
         /// </summary>
         private double HeightBackup;
         private double WidthBackup;
@@ -145,10 +145,10 @@ namespace LensUtility
             // モニタの作業領域に収まっていないと、リサイザーが機能しない。
             this.Width = System.Windows.SystemParameters.WorkArea.Width;
             this.Height = System.Windows.SystemParameters.WorkArea.Height;
-            // The work area is placed at the origin, so on a multi-monitor setup the window always
+            // The window is placed at the work area's corner, so on a multi-monitor setup it always
             // lands on the primary work area.
-            Left = 0;
-            Top = 0;
+            Left = System.Windows.SystemParameters.WorkArea.Left;
+            Top = System.Windows.SystemParameters.WorkArea.Top;
         }
 
         /// <summary>
@@ -158,10 +158,13 @@ namespace LensUtility
         {
             // Cleared first so that the SizeChanged raised by the restored size falls through to
             // the WindowState switch.
+            bool maximizedByButton = maximized;
             maximized = false;
 
             WindowState = WindowState.Normal;
             ResizeMode = ResizeMode.CanResize;
+            // A window maximised by the system gets its own bounds back from WindowState.Normal.
+            if (!maximizedByButton) return;
 
             Left = LeftBackup;
             Top = TopBackup;

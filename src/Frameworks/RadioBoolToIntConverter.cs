@@ -6,7 +6,8 @@ namespace LensUtility.Frameworks
 {
 	/// <summary>
 	/// Checked when the bound int equals the parameter parsed as an int. ConvertBack returns the
-	/// parameter as it is, whatever the checked state.
+	/// parameter for a checked button and UnsetValue for an unchecked one, so only the checked
+	/// one writes back.
 	/// </summary>
 	public class RadioBoolToIntConverter : IValueConverter
 	{
@@ -21,7 +22,11 @@ namespace LensUtility.Frameworks
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            return parameter;
+            if (true.Equals(value))
+            {
+                return parameter;
+            }
+            return DependencyProperty.UnsetValue;
         }
     }
 }

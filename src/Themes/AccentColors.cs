@@ -27,7 +27,9 @@ namespace LensUtility.Themes
             int colorSetType = NativeMethods.GetImmersiveUserColorSetPreference(false, false);
 
             // An unknown colour name falls back to DodgerBlue.
-            int colorType = NativeMethods.GetImmersiveColorTypeFromName(Marshal.StringToHGlobalUni(name));
+            nint pName = Marshal.StringToHGlobalUni(name);
+            int colorType = NativeMethods.GetImmersiveColorTypeFromName(pName);
+            Marshal.FreeHGlobal(pName);
             if (colorType == -1)
                 return Colors.DodgerBlue;
 

@@ -487,17 +487,19 @@ namespace LensUtility.ViewModels
                     }
                     return;
                 }
+                // No removal handling happens while firmware is updating. Taken before a reconnect
+                // try, which clears both when it fails.
+                bool lost = LensClient.IsConnected && !LensClient.IsFirmwareUpdating;
                 if (isConnectBody) {
                     // With a body connection the port may briefly vanish. After 500 ms a reconnect
                     // is tried, and if it succeeds the link is not treated as lost.
                     Thread.Sleep(500);
-                    if (!LensClient.Connect()) {
+                    if (LensClient.Connect()) {
                         return;
                     }
                 }
 
-                // No removal handling happens while firmware is updating.
-                if (LensClient.IsConnected && !LensClient.IsFirmwareUpdating) {
+                if (lost) {
                     LensClient.Disconnect();
                     // The message and state change are run through the dispatcher, so they execute
                     // on the UI thread whichever thread raised the port event.

@@ -914,8 +914,8 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    currentMFResponseSwitch == ButtonFunc.RINGSTOPPER_LONG_PRESS ||
-                    currentMFResponseSwitch == ButtonFunc.RINGSTOPPER_CLICK
+                    currentRingStopper == ButtonFunc.RINGSTOPPER_LONG_PRESS ||
+                    currentRingStopper == ButtonFunc.RINGSTOPPER_CLICK
                 );
             }
         }

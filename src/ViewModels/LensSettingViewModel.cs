@@ -80,6 +80,7 @@ namespace LensUtility.ViewModels
                 RaisePropertyChanged("DirectionFollowCamera");
                 RaisePropertyChanged("RingFunction");
                 RaisePropertyChanged("RingResponse");
+                RaisePropertyChanged("MFRingAngleVisibility");
                 RaisePropertyChanged("Pinto");
                 RaisePropertyChanged("MFInterruptSenstive");
                 RaisePropertyChanged("MFInterruptSenstiveLabel");

@@ -65,7 +65,7 @@ namespace LensUtility.ViewModels
 
             BrowserCommand = CreateCommand((v) =>
             {
-                var url = ServerModel.RingDetail(RingFunc.MF_INTERRUPT_SENSITIVE);
+                var url = ServerModel.RingDetail(RingFunc.MF_RING_IRIS_ANGLE);
                 // With no detail URL for this lens, nothing opens.
                 if ((url == null) || (url == ""))
                 {
@@ -88,7 +88,7 @@ namespace LensUtility.ViewModels
             OnClose = close;
             // Clears any handler left from an earlier dialog so it cannot fire while this one is
             // open.
-            LensSetting.OnChangeMFInterruptSenstive = null;
+            LensSetting.OnChangeMFRingIrisAngle = null;
             this.lastMFRingIrisAngle = LensSetting.MFRingIrisAngle;
         }
 

@@ -34,16 +34,16 @@ namespace LensUtility.Views
 		/// NEWアイコンを表示するかどうか。
 		/// </summary>
 		public static readonly DependencyProperty NewIconProperty =
-			DependencyProperty.Register("NewIcon", typeof(bool), typeof(MenuItemView), new FrameworkPropertyMetadata(false));
+			DependencyProperty.Register("NewIcon", typeof(bool), typeof(MenuItemView), new FrameworkPropertyMetadata(false, (d, e) => ((MenuItemView)d).isNew.Visibility = ((bool)e.NewValue) ? Visibility.Visible : Visibility.Collapsed));
 		public bool NewIcon
 		{
 			get { return (bool)this.GetValue(MenuItemView.NewIconProperty); }
 			set
 			{
 				this.SetValue(MenuItemView.NewIconProperty, value);
-				// Badge visibility is set only in this CLR setter. A value applied through a
-				// binding or style goes straight to SetValue and skips this line, so the badge
-				// would not follow it.
+				// The property's change callback sets the badge for a binding or style too. It is
+				// also set here, because SetValue raises no change for a value equal to the
+				// current one, such as the false the constructor sets.
 				isNew.Visibility = ((value)) ? Visibility.Visible : Visibility.Collapsed;
 			}
 		}
