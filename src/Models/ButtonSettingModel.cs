@@ -36,7 +36,7 @@ namespace LensUtility.Models
         public ButtonSettingModel()
         {
             this.Function = ButtonFunc.NONE;
-            this.FocusSpeed = (byte)defaultVal;
+            this.FocusSpeed = defaultVal;
             this.FocusSec2 = defaultVal;
             this.FocusSec1 = defaultVal;
             this.FocusSec0 = defaultVal;

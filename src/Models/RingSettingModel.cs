@@ -9,9 +9,9 @@ namespace LensUtility.Models
             this.Function = RingFunction.ManualFocus;
             this.Direction = RingDirection.Forward;
             this.RingResponse = LensUtility.Models.RingResponse.NonLinear;
-            this.RingAngle = (sbyte)0;
-            this.InterruptSenstive = (sbyte)0;
-            this.MFRingIrisAngle = (byte)0;
+            this.RingAngle = 0;
+            this.InterruptSenstive = 0;
+            this.MFRingIrisAngle = 0;
         }
 
         public RingFunction Function { get; set; }

@@ -87,10 +87,10 @@ namespace LensUtility.Utilities
 
                 byte[] dataHeader = doAlgorithm(header);
 
-                int size = (int)(dataHeader[HEADER_OFFSET_DATASIZE + 3] << 24 |
+                int size = dataHeader[HEADER_OFFSET_DATASIZE + 3] << 24 |
                                  dataHeader[HEADER_OFFSET_DATASIZE + 2] << 16 |
                                  dataHeader[HEADER_OFFSET_DATASIZE + 1] << 8 |
-                                 dataHeader[HEADER_OFFSET_DATASIZE + 0]);
+                                 dataHeader[HEADER_OFFSET_DATASIZE + 0];
                 if (size < 0 || size > BINARY_DATA_LENGTH_MAX)
                 {
                     result = ERROR_INVALID_FILE;

@@ -108,13 +108,13 @@ namespace LensUtility.ViewModels
             switch (Id)
             {
                 case 0:
-                    Model.Limit1 = (byte)getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
+                    Model.Limit1 = getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
                     break;
                 case 1:
-                    Model.Limit2 = (byte)getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
+                    Model.Limit2 = getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
                     break;
                 case 2:
-                    Model.Limit3 = (byte)getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
+                    Model.Limit3 = getAFLimitValue(selectedPositionForMod, SelectedPositionForInf);
                     break;
                 default:
                     return;
@@ -455,7 +455,7 @@ namespace LensUtility.ViewModels
         /// </summary>
         private LimitPosition ModLimitPosFromE2P(byte data)
         {
-            var d = (int)(data & 0x0F);
+            var d = data & 0x0F;
             if (d >= BasicInfoViewModel.Current.LimitPositionList.Count)
             {
                 d = BasicInfoViewModel.Current.LimitPositionList.Count - 1;
@@ -468,7 +468,7 @@ namespace LensUtility.ViewModels
         /// </summary>
         private LimitPosition InfLimitPosFromE2P(byte data)
         {
-            var d = (int)((data >> 4) & 0x0F);
+            var d = (data >> 4) & 0x0F;
             if (d >= BasicInfoViewModel.Current.LimitPositionList.Count)
             {
                 d = BasicInfoViewModel.Current.LimitPositionList.Count - 1;

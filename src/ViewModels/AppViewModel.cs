@@ -503,12 +503,12 @@ namespace LensUtility.ViewModels
                     LensClient.Disconnect();
                     // The message and state change are run through the dispatcher, so they execute
                     // on the UI thread whichever thread raised the port event.
-                    Application.Current.Dispatcher.Invoke((Action)(() => {
+                    Application.Current.Dispatcher.Invoke(() => {
                         Message.Show(Resources.Common_LensRemovalMessage, () => {
                             ConnectState = ConnectState.NOT_CONNECT;
                             Message.Close();
                         });
-                    }));
+                    });
                 }
             }
         }

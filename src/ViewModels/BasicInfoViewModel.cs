@@ -445,7 +445,7 @@ namespace LensUtility.ViewModels
             FocusSpeedMax = abs;
 
             // フォーカスリング調整範囲
-            byte sec2 = (byte)this.rom[10];
+            byte sec2 = this.rom[10];
             // Integer division by 10; for example a stored 45 gives 4, and values below 10 give 0.
             MaxSec2 = (byte)(sec2 / 10);
 

@@ -82,7 +82,7 @@ namespace LensUtility.ViewModels
             }
         }
 
-        public Visibility IconVisibility => ToVisibility(Model != null && (uint)Model.Value != 0);
+        public Visibility IconVisibility => ToVisibility(Model != null && Model.Value != ButtonFunc.NONE);
 
         /// <summary>
         /// Function value 0 and the timelapse and MF-response functions get no help-page icon;
@@ -90,7 +90,7 @@ namespace LensUtility.ViewModels
         /// </summary>
         public Visibility BrowserIconVisibility =>
             ToVisibility(Model != null 
-                                    && (uint)Model.Value != 0 
+                                    && Model.Value != ButtonFunc.NONE 
                                     && Model.Value != ButtonFunc.TIMELAPSE_LONG_PRESS
                                     && Model.Value != ButtonFunc.MF_RESPONSE_SWITCH_CLICK
                                     && Model.Value != ButtonFunc.MF_RESPONSE_SWITCH_LONG_PRESS
@@ -98,7 +98,7 @@ namespace LensUtility.ViewModels
 
         public Visibility VideoIconVisibility =>
             ToVisibility(Model != null 
-                         && (uint)Model.Value != 0 
+                         && Model.Value != ButtonFunc.NONE 
                          && Model.Value == ButtonFunc.TIMELAPSE_LONG_PRESS
                 );
 

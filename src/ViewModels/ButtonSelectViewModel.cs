@@ -1282,55 +1282,55 @@ namespace LensUtility.ViewModels
                 // The L-Fn and L-Fn2 suffixes are added only for the NikonZ mount.
                 if (AppViewModel.Current.BasicInfo.MountType == MountType.NikonZ)
                 {
-                    if ((int)OperationFocusHoldVisibility == (int)Visibility.Visible)
+                    if (OperationFocusHoldVisibility == Visibility.Visible)
                     {
                         detail += " (L-Fn)";
                     }
-                    if ((int)OperationFocusHold2Visibility == (int)Visibility.Visible)
+                    if (OperationFocusHold2Visibility == Visibility.Visible)
                     {
                         detail += " (L-Fn2)";
                     }
                 }
 
                 // speed
-                if ((int)SpeedVisibility == (int)Visibility.Visible)
+                if (SpeedVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.Home_FocusSpeed + ": " + SpeedLabel;
                 }
                 // af limit
-                if ((int)AFLimitVisibility == (int)Visibility.Visible)
+                if (AFLimitVisibility == Visibility.Visible)
                 {
                     detail += "  / " + CurrentAFLimit.ModLimitLabel + " - " + CurrentAFLimit.InfLimitLabel;
                 }
                 // click option
-                if ((int)OperationClickVisibility == (int)Visibility.Visible)
+                if (OperationClickVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelClick;
                 }
-                if ((int)OperationAFLimitClickVisibility == (int)Visibility.Visible)
+                if (OperationAFLimitClickVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelAFLimitClick;
                 }
-                if ((int)OperationLongPressVisibility == (int)Visibility.Visible)
+                if (OperationLongPressVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelLongClick;
                 }
-                if ((int)OperationAFLimitLongPressVisibility == (int)Visibility.Visible)
+                if (OperationAFLimitLongPressVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelAFLimitLongClick;
                 }
-                if ((int)OperationWhilePressVisibility == (int)Visibility.Visible)
+                if (OperationWhilePressVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelWhilePress;
                 }
-                if ((int)OperationWhileReleaseVisibility == (int)Visibility.Visible)
+                if (OperationWhileReleaseVisibility == Visibility.Visible)
                 {
                     detail += "  / " + Resources.ButtonSelect_LabelWhileRelease;
                 }
                 // time
-                if ((int)TimeVisibility == (int)Visibility.Visible)
+                if (TimeVisibility == Visibility.Visible)
                 {
-                    if ((int)TimeDelayVisibility == (int)Visibility.Visible)
+                    if (TimeDelayVisibility == Visibility.Visible)
                     {
                         // The three time digits are shown as tens.units: the first two digits form
                         // the whole seconds and the last digit is the tenth. For example, 1, 2, 5
@@ -1346,9 +1346,9 @@ namespace LensUtility.ViewModels
                     }
                 }
                 // iris time
-                if ((int)IrisTimeVisibility == (int)Visibility.Visible)
+                if (IrisTimeVisibility == Visibility.Visible)
                 {
-                    if ((int)IrisTimeDelayVisibility == (int)Visibility.Visible)
+                    if (IrisTimeDelayVisibility == Visibility.Visible)
                     {
                         detail += "  / " + Resources.Home_FocusTime + ": " + (IrisSec2 * 10 + IrisSec1).ToString() + " . "
                                 + IrisSec0.ToString() + " [s]" + "  /" + Resources.Home_DelaySetting + "： " 
@@ -1361,7 +1361,7 @@ namespace LensUtility.ViewModels
                     }
                 }
                 // time lapse
-                if ((int)TimeLapseVisibility == (int)Visibility.Visible && AppSupports.timeLapse)
+                if (TimeLapseVisibility == Visibility.Visible && AppSupports.timeLapse)
                 {
                     detail += " / " + Resources.Home_SkipCount + ": "
                               + SkipCount3.ToString()
