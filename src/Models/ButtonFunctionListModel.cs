@@ -28,10 +28,10 @@ namespace LensUtility.Models
 
             // Codes 3, 4, 6 and 7 decide which sub-labels the AF limit entries show, so these are
             // read before any item is added.
-            bool isSupportAfLimitLongClick = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(3);
-            bool isSupportAfLimitClick = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(4);
-            bool isSupportFocusShiftWhilePressing = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(6);
-            bool isSupportFocusShiftWhileReleasing = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(7);
+            bool isSupportAfLimitLongClick = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.AFLIMIT_LONG_PRESS);
+            bool isSupportAfLimitClick = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.AFLIMIT_CLICK);
+            bool isSupportFocusShiftWhilePressing = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.AFLIMIT_WHILE_PRESS);
+            bool isSupportFocusShiftWhileReleasing = AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.AFLIMIT_WHILE_RELEASE);
 
             // Empty rather than null when unsupported, so the label slot exists but shows nothing.
             string strLongClickLabel = "";

@@ -59,9 +59,9 @@ namespace LensUtility.Utilities
         {
             DecryptProgressChangedEventArgs eventArgs = new DecryptProgressChangedEventArgs();
  
-            if (decKeyData == null || createDecryptionKey(decKeyData) != 0) //解凍キーの生成
+            if (decKeyData == null || createDecryptionKey(decKeyData) != RESULT_OK) //解凍キーの生成
             {
-                return -1;
+                return ERROR_INVALID_KEY;
             }
 
             byte[] key = decryptionKeyInfo.key;
@@ -147,14 +147,14 @@ namespace LensUtility.Utilities
         {
             if (decryptionKeyData.Length != 64)
             {
-                return -1;
+                return ERROR_INVALID_KEY;
             }
             if (!(Regex.Match(decryptionKeyData, "^[0-9A-F]+$").Success))
             {
-                return -1;
+                return ERROR_INVALID_KEY;
             }
 
-            byte[] rawKey = new byte[32];
+            byte[] rawKey = new byte[KEY_LENGTH];
 
             for (int i = 0; i < rawKey.Length; i++)
             {
@@ -164,7 +164,7 @@ namespace LensUtility.Utilities
             initAlgorithm(baseKeyInfo.key);
             decryptionKeyInfo.key = doAlgorithm(rawKey); ;
 
-            return 0;
+            return RESULT_OK;
         }
 
         private byte[] createKey(string passPhrase)

@@ -208,7 +208,7 @@ namespace LensUtility.Utilities
 
             if ((recv_data != null) && (recv_data.Length != 0))
             {
-                if (recv_data[0] < 0x80)
+                if (recv_data[0] < (byte)ResponseCode.RESCODE_ERROR)
                 {
                     ret = true;
                 }

@@ -119,7 +119,7 @@ namespace LensUtility.Utilities
                     {
                         result = Results.NG;
                     }
-                    else if (strage[startIndex + functionOffset] == 0xFF)
+                    else if (strage[startIndex + functionOffset] == (byte)FeatureNum.CommError)
                     {
                         result = Results.ERROR;
                     }

@@ -444,7 +444,7 @@ namespace LensUtility.ViewModels
         private void SaveSettingError(int error_code)
         {
             // ビデオカメラ接続時は専用のメッセージ(表題は実際と異なる名称)
-            if (error_code == 0x83)
+            if (error_code == (int)ResponseCode.RESCODE_NOT_SUPPORT)
             {
                 Message.Show(Resources.Connect_CameraConnectionStatusError, () =>
                 {
@@ -930,7 +930,7 @@ namespace LensUtility.ViewModels
 
                 if (error)
                 {
-                    if (error_code == 0x83)
+                    if (error_code == (int)ResponseCode.RESCODE_NOT_SUPPORT)
                     {
                         Message.Show(Resources.Connect_CameraConnectionStatusError, () =>
                         {
@@ -1132,7 +1132,7 @@ namespace LensUtility.ViewModels
             string message = "";
             if (res == null) {
                 message = Resources.Common_LensCommunicationError;
-            } else if (res.Length > 0 && res[0] == 0x83) {
+            } else if (res.Length > 0 && res[0] == (byte)ResponseCode.RESCODE_NOT_SUPPORT) {
                 message = Resources.Connect_CameraConnectionStatusError;
             } else {
                 message = Resources.Common_LensError;

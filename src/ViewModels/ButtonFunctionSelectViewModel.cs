@@ -803,7 +803,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(11)
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.INF_LOCK_ADJUSTABLE)
                     && AppSupports.infLockAdjustable);
             }
         }
@@ -954,10 +954,10 @@ namespace LensUtility.ViewModels
             get
             {
                 // Shown only when one of the hold variants is current and the device reports
-                // support for function 10.
+                // support for FOCUS_HOLD2.
                 return ToVisibility(
                     (currentFocusHold == ButtonFunc.FOCUS_HOLD || currentFocusHold == ButtonFunc.FOCUS_HOLD2) &&
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(10)
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.FOCUS_HOLD2)
                 );
             }
         }
@@ -1022,7 +1022,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( 6 )
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( (int)ButtonFunc.AFLIMIT_WHILE_PRESS )
                 );
             }
         }
@@ -1032,7 +1032,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( 7 )
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( (int)ButtonFunc.AFLIMIT_WHILE_RELEASE )
                 );
             }
         }
@@ -1042,7 +1042,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( 3 )
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( (int)ButtonFunc.AFLIMIT_LONG_PRESS )
                 );
             }
         }
@@ -1052,7 +1052,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(
-                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( 4 )
+                    AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction( (int)ButtonFunc.AFLIMIT_CLICK )
                 );
             }
         }

@@ -1596,14 +1596,14 @@ namespace LensUtility.ViewModels
             }
         }
         /// <summary>
-        /// Both focus-hold options also require that BasicInfo supports custom button function 10.
+        /// Both focus-hold options also require that BasicInfo supports FOCUS_HOLD2.
         /// </summary>
         public Visibility OperationFocusHoldVisibility
         {
             get
             {
                 return ToVisibility(selectedFunction != null &&
-                                        AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(10) &&
+                                        AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.FOCUS_HOLD2) &&
                                         selectedFunction.Value == ButtonFunc.FOCUS_HOLD);
             }
         }
@@ -1612,7 +1612,7 @@ namespace LensUtility.ViewModels
             get
             {
                 return ToVisibility(selectedFunction != null &&
-                                        AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(10) &&
+                                        AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction((int)ButtonFunc.FOCUS_HOLD2) &&
                                         selectedFunction.Value == ButtonFunc.FOCUS_HOLD2);
             }
         }
