@@ -92,7 +92,7 @@ namespace LensUtility.Models
 			// Explanation is the mount-specific focus-hold text followed by the mount's assignment
 			// procedure, e.g. the Z-mount text plus a newline plus the Nikon procedure.
 			if (AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(value))
-				Add(new ButtonItemModel((ButtonFunc)value, Properties.Resources.ButtonSelect_FunctionAsign, getFocusHoldExplanation() + functionName()));
+				Add(new ButtonItemModel((ButtonFunc)value, Properties.Resources.ButtonSelect_FunctionAsign, getFocusHoldExplanation() + functionProcedure()));
 
 			value++;
 			if (AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(value))
@@ -132,7 +132,7 @@ namespace LensUtility.Models
 
             value++;
 			if (AppViewModel.Current.BasicInfo.isSupport_CustomButtonFunction(value))
-                Add(new ButtonItemModel((ButtonFunc)value, Properties.Resources.ButtonSelect_FunctionAsign, getFocusHoldExplanation() + functionName()));
+                Add(new ButtonItemModel((ButtonFunc)value, Properties.Resources.ButtonSelect_FunctionAsign, getFocusHoldExplanation() + functionProcedure()));
 
 			value++;
 			// Added only when both the lens and the app-level flag allow it; the code is still
@@ -290,7 +290,7 @@ namespace LensUtility.Models
         /// starts on its own line after the explanation. Unknown mounts get a single space, so the
         /// joined text never ends in a blank line.
         /// </summary>
-        string functionName()
+        string functionProcedure()
         {
             switch (MountType)
             {

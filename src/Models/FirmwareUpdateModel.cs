@@ -314,7 +314,7 @@ namespace LensUtility.Models
             Application.Current.Dispatcher.Invoke(new Action(() =>
             {
                 this.State = UpdateState.Cancel;
-                this.DownloadProgress = 00;
+                this.DownloadProgress = 0;
             }));
         }
 

@@ -220,11 +220,9 @@ namespace LensUtility.Models
                 return;
             }
 
-            uint tmp = val % 100;
-            uint tmpval = val % 10;
             sec2 = (byte)value;
-            sec1 = (byte)(tmp / 10);
-            sec0 = (byte)tmpval;
+            sec1 = (byte)(val % 100 / 10);
+            sec0 = (byte)(val % 10);
         }
 
         private static void toDelayTime(byte[] e2p, int startindex,
@@ -238,10 +236,8 @@ namespace LensUtility.Models
                 return;
             }
 
-            uint tmp = val % 100;
-            uint tmpval = val % 10;
-            sec1 = (byte)(tmp / 10);
-            sec0 = (byte)tmpval;
+            sec1 = (byte)(val % 100 / 10);
+            sec0 = (byte)(val % 10);
         }
 
         private static byte[] toFourDigitsNumber(byte[] e2p, int startindex, byte[] sec)
@@ -256,13 +252,9 @@ namespace LensUtility.Models
                 return sec;
             }
 
-            uint tmp1000val = val / 1000;
-            uint tmp100val = val / 100;
-            uint tmp10val = val / 10;
-
-            sec[3] = (byte)(tmp1000val % 10);
-            sec[2] = (byte)(tmp100val % 10);
-            sec[1] = (byte)(tmp10val % 10);
+            sec[3] = (byte)(val / 1000 % 10);
+            sec[2] = (byte)(val / 100 % 10);
+            sec[1] = (byte)(val / 10 % 10);
             sec[0] = (byte)(val % 10);
             return sec;
         }

@@ -46,7 +46,7 @@ namespace LensUtility.Models
             using (StreamReader sr = new StreamReader(path))
             {
                 int count = 0;
-                byte[] tblp = null;
+                byte[] table = null;
 
                 while (true)
                 {
@@ -63,11 +63,11 @@ namespace LensUtility.Models
 
                     if (count == 0)
                     {
-                        tblp = rom;
+                        table = rom;
                     }
                     else
                     {
-                        tblp = e2p;
+                        table = e2p;
                     }
 
                     int j = 0;
@@ -75,11 +75,11 @@ namespace LensUtility.Models
                     {
                         if (val.IndexOf("0x") == 0)
                         {
-                            tblp[j++] = Convert.ToByte(val.Substring(2), 16);
+                            table[j++] = Convert.ToByte(val.Substring(2), 16);
                         }
                         else if (val.IndexOf("'") == 0)
                         {
-                            tblp[j++] = Convert.ToByte(val[1]);
+                            table[j++] = Convert.ToByte(val[1]);
                         }
                         else if (val == "")
                         {
@@ -88,11 +88,11 @@ namespace LensUtility.Models
                         {
                             if (val.IndexOf("-") == 0)
                             {
-                                tblp[j++] = (byte)Convert.ToSByte(val);
+                                table[j++] = (byte)Convert.ToSByte(val);
                             }
                             else
                             {
-                                tblp[j++] = Convert.ToByte(val);
+                                table[j++] = Convert.ToByte(val);
                             }
                         }
                     }

@@ -48,12 +48,12 @@ namespace LensUtility.Models
                 req.ReadWriteTimeout = modelInfoTimeout;
                 result = req.GetResponse() as HttpWebResponse;
 
-                using (Stream Stream = result.GetResponseStream())
+                using (Stream stream = result.GetResponseStream())
                 {
                     // Only text inside a Version element is taken; if several appear, the last one
                     // wins.
                     bool versionFlag = false;
-                    XmlReader rd = XmlReader.Create(Stream);
+                    XmlReader rd = XmlReader.Create(stream);
                     while (rd.Read())
                     {
                         switch (rd.NodeType)

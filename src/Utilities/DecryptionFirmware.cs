@@ -111,8 +111,8 @@ namespace LensUtility.Utilities
                     break;
                 }
 
-                byte[] hashData = doAlgorithm(data);
-                if (!Crc.calcCrc(hashData).SequenceEqual(crcChkData))
+                byte[] decryptedData = doAlgorithm(data);
+                if (!Crc.calcCrc(decryptedData).SequenceEqual(crcChkData))
                 {
                     result = ERROR_CRC;
                     break;
@@ -120,7 +120,7 @@ namespace LensUtility.Utilities
 
                 try
                 {
-                    writer.Write(hashData);
+                    writer.Write(decryptedData);
                     writer.Flush();
                     result++;
                 }
@@ -162,7 +162,7 @@ namespace LensUtility.Utilities
                 rawKey[i] = (byte)Convert.ToInt32(byteString, 16);  // 16進数として数値に変換
             }
             initAlgorithm(baseKeyInfo.key);
-            decryptionKeyInfo.key = doAlgorithm(rawKey); ;
+            decryptionKeyInfo.key = doAlgorithm(rawKey);
 
             return RESULT_OK;
         }

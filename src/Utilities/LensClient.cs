@@ -33,7 +33,7 @@ namespace LensUtility.Utilities
         /// Longer wait of 10 s, used for the first firmware block and for the lens's send request
         /// after entering boot mode.
         /// </summary>
-        private static readonly int timeout_ms_for_formup = 10 * 1000;
+        private static readonly int timeout_ms_for_firmup = 10 * 1000;
 
         /// <summary>
         /// Both sizes are 0x0100 = 256 bytes, matching one block returned by the whole-block read.
@@ -492,7 +492,7 @@ namespace LensUtility.Utilities
                 serial.ChangeBaudrate(1000000 * 3);
 
                 //作の送信要求を待つ
-                if (serial.ReceiveSendRequest(timeout_ms_for_formup, out recv_data) == false)
+                if (serial.ReceiveSendRequest(timeout_ms_for_firmup, out recv_data) == false)
                 {
                     //元に戻す
                     serial.ChangeBaudrate(19200);
@@ -543,7 +543,7 @@ namespace LensUtility.Utilities
                 // slowly.
                 if (blockNumber == 0)
                 {
-                    timeout = timeout_ms_for_formup;
+                    timeout = timeout_ms_for_firmup;
                 }
 
                 //送信

@@ -126,11 +126,11 @@ namespace LensUtility.Utilities
         /// Adds one DeviceInfo per instance key that has a Device Parameters subkey, using its
         /// PortName value.
         /// </summary>
-        private static void getPortNumber(string s3, RegistryKey rk3, string venderId, string productId, List<DeviceInfo> ports)
+        private static void getPortNumber(string deviceName, RegistryKey busKey, string venderId, string productId, List<DeviceInfo> ports)
         {
             try
             {
-                using RegistryKey deviceKey = rk3.OpenSubKey(s3);
+                using RegistryKey deviceKey = busKey.OpenSubKey(deviceName);
                 foreach (string instanceName in deviceKey.GetSubKeyNames())
                 {
                     try

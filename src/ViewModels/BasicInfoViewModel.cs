@@ -433,16 +433,15 @@ namespace LensUtility.ViewModels
             RingAngleMax = val_max;
 
             // AF調整範囲
-            int zz = this.rom[8];
+            int pintoRange = this.rom[8];
             // The AF adjustment range is symmetric, and a stored 0 is raised to 1, so the range is
             // never narrower than -1 to 1.
-            if (zz < 1) zz = 1;
-            PintoMin = -1 * zz;
-            PintoMax = zz;
+            if (pintoRange < 1) pintoRange = 1;
+            PintoMin = -1 * pintoRange;
+            PintoMax = pintoRange;
 
             // AF駆動スピード最大値
-            int abs = this.rom[9];
-            FocusSpeedMax = abs;
+            FocusSpeedMax = this.rom[9];
 
             // フォーカスリング調整範囲
             byte sec2 = this.rom[10];
@@ -524,24 +523,24 @@ namespace LensUtility.ViewModels
             {
                 // The single-lens bit takes priority over the back-ring bit; with neither bit set,
                 // a front-ring zoom is assumed.
-                HomeImageViewModel.LensClassification Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Switch_Button;
+                HomeImageViewModel.LensClassification lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Switch_Button;
                 // Within each lens shape, a switch takes priority over buttons when choosing the
                 // image.
                 if ((LensType & LENS_TYPE_SINGLE) == LENS_TYPE_SINGLE)
                 {
                     if(CustomSwitchStateCount > 0)
                     {
-                        Lc = ViewModels.HomeImageViewModel.LensClassification.Single_Switch_Button;
+                        lensClass = ViewModels.HomeImageViewModel.LensClassification.Single_Switch_Button;
                     }
                     else
                     {
                         if(CustomButtonCount > 0)
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Single_Button;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Single_Button;
                         }
                         else
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Single_Nothing;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Single_Nothing;
                         }
                     }
                 }
@@ -549,17 +548,17 @@ namespace LensUtility.ViewModels
                 {
                     if (CustomSwitchStateCount > 0)
                     {
-                        Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Switch_Button;
+                        lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Switch_Button;
                     }
                     else
                     {
                         if (CustomButtonCount > 0)
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Button;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Button;
                         }
                         else
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Nothing;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Back_Ring_Nothing;
                         }
                     }
                 }
@@ -567,22 +566,22 @@ namespace LensUtility.ViewModels
                 {
                     if (CustomSwitchStateCount > 0)
                     {
-                        Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Switch_Button;
+                        lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Switch_Button;
                     }
                     else
                     {
                         if (CustomButtonCount > 0)
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Button;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Button;
                         }
                         else
                         {
-                            Lc = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Nothing;
+                            lensClass = ViewModels.HomeImageViewModel.LensClassification.Zoom_Front_Ring_Nothing;
                         }
                     }
                 }
 
-                this.HomeImageViewModel.LensClass = Lc;
+                this.HomeImageViewModel.LensClass = lensClass;
                 this.HomeImageViewModel.CustomButtonCount = CustomButtonCount;
                 this.HomeImageViewModel.CustomSwitchStateCount = CustomSwitchStateCount;
                 this.HomeImageViewModel.Update();

@@ -131,9 +131,9 @@ namespace LensUtility.ViewModels
             {
                 if ((CurrentButton.IrisSec2 != lastIrisSec2) || (CurrentButton.IrisSec1 != lastIrisSec1) || (CurrentButton.IrisSec0 != lastIrisSec0))
                 {
-                    CurrentButton.OnChangeIirisSec = result =>
+                    CurrentButton.OnChangeIrisSec = result =>
                     {
-                        CurrentButton.OnChangeIirisSec = null;
+                        CurrentButton.OnChangeIrisSec = null;
                         if (result)
                         {
                             ok();

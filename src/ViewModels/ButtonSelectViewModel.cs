@@ -31,7 +31,7 @@ namespace LensUtility.ViewModels
         public Action<bool> OnChangeIrisAngle;
 
         public Action<bool> OnChangeFocusSec;
-        public Action<bool> OnChangeIirisSec;
+        public Action<bool> OnChangeIrisSec;
 
         public Action<bool> OnChangeFocusDelay;
         public Action<bool> OnChangeIrisDelay;
@@ -894,9 +894,9 @@ namespace LensUtility.ViewModels
                 }
 
                 // callback.
-                if (OnChangeIirisSec != null)
+                if (OnChangeIrisSec != null)
                 {
-                    OnChangeIirisSec(result);
+                    OnChangeIrisSec(result);
                 }
                 RaisePropertyChanged("IrisSec2");
                 RaisePropertyChanged("IrisSec1");

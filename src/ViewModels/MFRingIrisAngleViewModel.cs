@@ -25,7 +25,7 @@ namespace LensUtility.ViewModels
         {
             CancelCommand = CreateCommand((v) =>
             {
-                restore_MFInterruptSenstive();
+                restore_MFRingIrisAngle();
             }, (v) =>
             {
                 return true;
@@ -112,7 +112,7 @@ namespace LensUtility.ViewModels
         /// closes only from the completion callback when that write reports success. On failure the
         /// dialog stays open.
         /// </summary>
-        private void restore_MFInterruptSenstive()
+        private void restore_MFRingIrisAngle()
         {
             if (LensSetting.MFRingIrisAngle != lastMFRingIrisAngle)
             {
